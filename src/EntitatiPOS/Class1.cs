@@ -10,7 +10,7 @@ namespace EntitatiPOS
         public CriteriuCategorie(string cat) => categorie = cat;
 
         public bool IsIndeplinit(ProdusAbstract produs)
-            => produs.Categorie.ToLower().Contains(categorie.ToLower());
+            => (produs.Categorie ?? "").ToLower().Contains(categorie.ToLower());
     }
 
     public class CriteriuCompus : ICriteriu
