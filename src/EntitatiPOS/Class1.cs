@@ -121,14 +121,15 @@ namespace EntitatiPOS
 
     public static class SerializareHelper
     {
-        public static void SaveToXml(List<ProdusAbstract> lista, string filePath)
-        {
-            // The known subtypes must be listed so the serializer can write and read the derived
-            // elements, including those inside ElementeSerializabile.
-            var serializer = new System.Xml.Serialization.XmlSerializer(
+        // The known subtypes must be listed so the serializer can write and read the derived
+        // elements, including those inside ElementeSerializabile. It is built once, since each
+        // serializer made with extra types loads a new assembly that is never unloaded.
+        private static readonly System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(
                 typeof(List<ProdusAbstract>),
                 new Type[] { typeof(Produs), typeof(Serviciu), typeof(Pachet) });
 
+        public static void SaveToXml(List<ProdusAbstract> lista, string filePath)
+        {
             // StreamWriter overwrites an existing file at this path.
             using (var writer = new System.IO.StreamWriter(filePath))
             {
@@ -138,10 +139,6 @@ namespace EntitatiPOS
 
         public static List<ProdusAbstract> LoadFromXml(string filePath)
         {
-            var serializer = new System.Xml.Serialization.XmlSerializer(
-                typeof(List<ProdusAbstract>),
-                new Type[] { typeof(Produs), typeof(Serviciu), typeof(Pachet) });
-
             using (var reader = new System.IO.StreamReader(filePath))
             {
                 return (List<ProdusAbstract>)serializer.Deserialize(reader);
